@@ -25,7 +25,7 @@ public class RotateToObject : MonoBehaviour
         // Points local up at the target; this resets rotation each frame, so the turns below do
         // not add up.
         transform.rotation = Quaternion.LookRotation(Vector3.forward, target.transform.position - transform.position);
-        transform.Rotate(new Vector3(transform.rotation.x, transform.rotation.y, transform.rotation.z + offset));
+        transform.Rotate(new Vector3(0, 0, offset));
 
         if (withDeviation)
             gameObject.transform.Rotate(new Vector3(0, 0, deviation));

@@ -216,7 +216,7 @@ public class ScriptTests
         Make(-2, 4, "Player");
         Engine.Run(0.02f);
         foreach (RotateToObject rotator in new[] { byReference, byTag })
-            Assert.InRange(Vector3.Distance((rotator.target.transform.position - rotator.transform.position).normalized, rotator.transform.up), 0, 0.0175f);
+            Assert.InRange(Vector3.Distance((rotator.target.transform.position - rotator.transform.position).normalized, rotator.transform.up), 0, 1e-4f);
     }
 
     [Theory]
