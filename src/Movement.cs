@@ -36,7 +36,7 @@ public class Movement : MonoBehaviour
 
         Vector3 dist = new Vector3((moveto.x - gameObject.transform.position.x), (moveto.y - gameObject.transform.position.y), 0);
         // Crossing with +z gives the in-plane perpendicular used for the weave.
-        Vector3 cross = Vector3.Cross(dist, new Vector3(0, 0, 1));
+        Vector3 cross = Vector3.Cross(dist, Vector3.forward);
 
         // Step grows with distance: at 2 units and dt 0.02 this moves 0.04.
         transform.Translate(dist * Time.deltaTime);

@@ -42,7 +42,7 @@ public class Movement3 : MonoBehaviour
     void Update()
     {
         Vector3 dist = new Vector3((target.transform.position.x - gameObject.transform.position.x), (target.transform.position.y - gameObject.transform.position.y), 0);
-        Vector3 cross = Vector3.Cross(dist, new Vector3(0, 0, 1));
+        Vector3 cross = Vector3.Cross(dist, Vector3.forward);
 
         transform.Translate(dist.normalized * Time.deltaTime * speed * speedvar);
         // sinvar shortens the weave wavelength; speedvar2 scales its amplitude.
